@@ -153,7 +153,7 @@ public class UIManager : MonoBehaviour
         else
         {
             index--;
-            left.gameObject.SetActive(true);
+            left.gameObject.SetActive(index > 0);
             controls[index].gameObject.SetActive(true);
         }
 
