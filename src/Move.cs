@@ -38,27 +38,27 @@ public class Move : MonoBehaviour {
     {
 
         Quaternion orientation;
-        float speed;
+        float offset;
         // When GyroController.count is zero, the first camera's rotation turned half a turn about
         // z drives the paddle. Otherwise the Google VR head rotation does.
         if (GyroController.count == 0)
         {
             Camera cam = Camera.allCameras[0];
             orientation = cam.transform.localRotation * Quaternion.Euler(0, 0, -180);
-            speed = orientation.x * 30;
+            offset = orientation.x * 30;
         }
         else
         {
             orientation = GvrVRHelpers.GetHeadRotation();
-            speed = orientation.y * 30;
+            offset = orientation.y * 30;
         }
         // Keeps the paddle within 6.5 of centre. For example, a component of 0.3 gives 9, which is
         // clamped to 6.5.
-        if (speed < -MAX_ME_X) speed = -MAX_ME_X;
-        else if (MAX_ME_X < speed) speed = MAX_ME_X;
+        if (offset < -MAX_ME_X) offset = -MAX_ME_X;
+        else if (MAX_ME_X < offset) offset = MAX_ME_X;
         // The x is negated, so the paddle moves against the sign of the rotation component; y and
         // z keep their scene values.
-        player.transform.position = new Vector3(-speed, player.transform.position.y, player.transform.position.z);
+        player.transform.position = new Vector3(-offset, player.transform.position.y, player.transform.position.z);
     }
 
 
