@@ -29,9 +29,6 @@ public class RealClock : MonoBehaviour
         // real time second as a floating point number
         float seconds = System.DateTime.Now.Second;
 
-        // milliseconds as a floating point number
-        float milliseconds = System.DateTime.Now.Millisecond;
-
 
         // The fractional hour lets the hand sit between marks. At 14:30, hours is 14.5.
         hours += minutes / 60;
