@@ -161,10 +161,10 @@ public class JobTests
         Assert.Equal(new Vector3(Paddle(), 1, 2), Of("Player").position);
         Head(0, 40, 0);
         MonoBehaviour.Frame();
-        Assert.Equal(side * Move.MAX_ME_X, Paddle());
+        Assert.Equal(side * 6.5f, Paddle());
         Head(0, -40, 0);
         MonoBehaviour.Frame();
-        Assert.Equal(-side * Move.MAX_ME_X, Paddle());
+        Assert.Equal(-side * 6.5f, Paddle());
     }
 
     [Fact]
